@@ -1,0 +1,66 @@
+using LitJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using DG.Tweening;
+using UnityEngine.UI;
+/// <summary>
+/// Controller for the "park" lesson page; the key is used both for the UI-language text lookup and
+/// as the voice clip name.
+/// </summary>
+public class level23Con : MonoBehaviour
+{
+    private JsonData UIjsondate;
+	// Use this for initialization
+	void Start ()
+    {
+        // RefreshText already sets panel visibility, so this branch repeats it; non-English needs
+        // a "park" entry in the UI JSON.
+        RefreshText();
+        if (LanguageManager.instance.GetLanguageName()=="English")
+        {
+            transform.Find("English").gameObject.SetActive(true);
+            transform.Find("other").gameObject.SetActive(false);
+        }
+        else
+        {
+            transform.Find("English").gameObject.SetActive(false);
+            transform.Find("other").gameObject.SetActive(true);
+        }
+        // Listeners are added once; re-adding them on refresh would play the clip several times
+        // per tap.
+        transform.Find("English/btn_englishname").GetComponent<Button>().onClick.AddListener(() =>
+        {
+            AudioManager.instance.PlayEnglishVoice("park");
+        });
+        transform.Find("other/btn_englishname").GetComponent<Button>().onClick.AddListener(() =>
+        {
+            AudioManager.instance.PlayEnglishVoice("park");
+        });
+        // PlayVoice speaks in the chosen UI language, unlike the English-name buttons.
+        transform.Find("other/btn_othername").GetComponent<Button>().onClick.AddListener(() =>
+        {
+            AudioManager.instance.PlayVoice("park");
+        });
+    }
+     /// <summary>
+     /// Public so the page can update on a language change; the table is re-read on each call.
+     /// </summary>
+     public void RefreshText()
+    {
+        UIjsondate = LanguageManager.instance.GetUILanguage();
+        if(LanguageManager.instance.GetLanguageName()=="English")
+        {
+            transform.Find("English").gameObject.SetActive(true);
+            transform.Find("other").gameObject.SetActive(false);
+        }
+        else
+        {
+            transform.Find("English").gameObject.SetActive(false);
+            transform.Find("other").gameObject.SetActive(true);
+            // Runtime text only for non-English; a missing "park" key throws.
+            transform.Find("other/txt_othername").GetComponent<Text>().text = UIjsondate["park"].ToString();
+            // The font is swapped with the language so the script can render.
+            transform.Find("other/txt_othername").GetComponent<Text>().font=LanguageManager.instance.GetFont();
+        }
+    }
+}
