@@ -616,9 +616,8 @@ public class GameData : MonoBehaviour
                 GameTime = 0;
                 // Needs an object named "Canvas" in the current scene.
                 UIManager.instance.ShowEvalute(GameObject.Find("Canvas").transform);
-                // Uses the 12-hour "hh" with no AM/PM marker, so an afternoon time reads back as
-                // morning. The elapsed time can then come out 12 hours longer than it really was.
-                PlayerPrefs.SetString("EvaluteTime", System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss"));
+                // The 24-hour "HH" keeps afternoon times apart from morning ones when read back.
+                PlayerPrefs.SetString("EvaluteTime", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
             }
             else
             {

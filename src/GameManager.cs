@@ -32,7 +32,8 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-
+        LanguageManager.instance.LoadLanguage();
+        SceneManager.LoadScene("startscene");
     }
 
     private string currentTransport = string.Empty;

@@ -337,9 +337,8 @@ public class GameSucceedCon : MonoBehaviour
         {
             transform.Find(slidePath[i].ToString()).GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), 0.5f);
         }
-        // Yielding a number waits only one frame, not half a second, so sprites reset while the
-        // scale tweens are still running.
-        yield return 0.5f;
+        // Waits for the 0.5 s scale tweens to end before the sprites reset.
+        yield return new WaitForSeconds(0.5f);
         for (int i = 0; i < slidePath.Count; i++)
         {
             transform.Find(slidePath[i].ToString()).GetComponent<Image>().sprite = normalbg;

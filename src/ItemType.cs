@@ -1,0 +1,7 @@
+/// <summary>
+/// What a purchase unlocks. The game sells one product, the full version, which unlocks all.
+/// </summary>
+public enum ItemType
+{
+    eAll,
+}
