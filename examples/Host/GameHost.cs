@@ -42,11 +42,13 @@ public static class GameHost
         {
             case "click":
             case "toggle":
-                if (!EventSystem.Click(GameObject.Find(words[1])))
+                Engine.Step(() =>
                 {
-                    Debug.Log("[host] nothing to " + words[0] + " at " + words[1]);
-                }
-                Engine.Step();
+                    if (!EventSystem.Click(GameObject.Find(words[1])))
+                    {
+                        Debug.Log("[host] nothing to " + words[0] + " at " + words[1]);
+                    }
+                });
                 break;
             case "tap":
                 Drag(words[1], words[1]);

@@ -1,5 +1,5 @@
 // Stand-in for the phone's store-rating plugin (not its code): it opens no store page. It reports
-// the rating as done at once, by SendMessage to the object that the plugins report to.
+// the rating as done in the next frame, by SendMessage to the object that the plugins report to.
 using UnityEngine;
 
 public class AnalyAdapter

@@ -1,6 +1,7 @@
 // Stand-in for the phone's billing plugin (not its code): it reaches no store and takes no
 // payment. It answers unpaid: a purchase comes back failed and a restore finds nothing, reported
-// by SendMessage to the object named in setGameObjectName, as the phone plugin reports. Only a
+// in the next frame by SendMessage to the object named in setGameObjectName, as the phone plugin
+// reports. Only a
 // test's own call to AnswerPaidForTest makes it answer paid.
 using System.Collections.Generic;
 using UnityEngine;
@@ -96,12 +97,6 @@ public class IapAdapter
 
     internal void Report(string method, string value)
     {
-        GameObject target = GameObject.Find(gameObjectName);
-        if (target == null)
-        {
-            Debug.LogWarning("[billing] no object '" + gameObjectName + "' to report " + method + " to");
-            return;
-        }
-        target.SendMessage(method, value);
+        NativeMessages.Send(gameObjectName, method, value);
     }
 }
