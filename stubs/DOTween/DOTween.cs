@@ -193,6 +193,8 @@ namespace DG.Tweening
         {
             if (!driver)
             {
+                // A new player: no tween is left over from an earlier one.
+                active.Clear();
                 GameObject go = new GameObject("[DOTween]");
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 driver = go.AddComponent<DOTweenComponent>();

@@ -12,6 +12,8 @@ public class NativeMessages : MonoBehaviour
     {
         if (!driver)
         {
+            // A new player: nothing is left over from an earlier one.
+            queue.Clear();
             GameObject go = new GameObject("[NativeMessages]");
             DontDestroyOnLoad(go);
             driver = go.AddComponent<NativeMessages>();
