@@ -249,7 +249,7 @@ public class IapManager : MonoBehaviour
         {
             return;
         }
-        Goods good = new Goods(ItemType.eAll, -1, GetIAPID(IAPID_FULLVERSION), false);
+        Goods good = new Goods(ItemType.eAll, 0, GetIAPID(IAPID_FULLVERSION), false);
         allGoods.Add(good);
     }
 
