@@ -64,12 +64,12 @@ namespace UnityEngine
 
     public enum ForceMode2D
     {
-        Force,
         Impulse,
     }
 
     /// <summary>
-    /// A body of mass 1 that moves by its velocity each frame; an impulse is added at the next step.
+    /// A body of mass 1 that moves by its velocity each frame; an impulse is added to the velocity
+    /// at the next step.
     /// </summary>
     public class Rigidbody2D : Component
     {
@@ -78,7 +78,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            impulse = impulse + (mode == ForceMode2D.Impulse ? force : force * Engine.FrameStep);
+            impulse = impulse + force;
         }
 
         internal void Step(float seconds)

@@ -68,13 +68,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-            z = 0;
-        }
-
         public static Vector3 zero
         {
             get { return new Vector3(0, 0, 0); }
@@ -175,14 +168,6 @@ namespace UnityEngine
         {
             Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
             return new Vector3(r.x, r.y, r.z);
-        }
-
-        /// <summary>
-        /// The angle about z in degrees, for printing a 2D rotation.
-        /// </summary>
-        internal float ZDegrees
-        {
-            get { return (float)(2 * Math.Atan2(z, w) * 180 / Math.PI); }
         }
     }
 
