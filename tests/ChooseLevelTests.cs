@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Issue 11: choose a level and a word on the ChooseLevel screen.
+/// Jobs 4 and 5: choose a level and a word on the ChooseLevel screen.
 /// </summary>
 public class ChooseLevelTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 3 and 9: the parents' settings behind the parental gate, and the eye rest.
+/// Jobs 3 and 9: the parents' settings behind the parental gate, and the eye rest.
 /// </summary>
 public class SettingsTests
 {

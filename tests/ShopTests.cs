@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 11 and 12: the full-version lock, the shop and its purchases, and UIManager's pages and
+/// Jobs 11 and 12: the full-version lock, the shop and its purchases, and UIManager's pages and
 /// helpers.
 /// </summary>
 public class ShopTests

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 7 and 8: the train game after a found word (letters to wagons, tip, faint letters, quit,
+/// Jobs 7 and 8: the train game after a found word (letters to wagons, tip, faint letters, quit,
 /// the next word) and the level up that follows (balloons, koala, back to ChooseLevel).
 /// </summary>
 public class TrainGameTests

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 12: find the chosen word in the letter grid of the main screen.
+/// Job 6: find the chosen word in the letter grid of the main screen.
 /// </summary>
 public class WordSearchTests
 {
