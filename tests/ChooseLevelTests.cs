@@ -40,7 +40,7 @@ public class ChooseLevelTests
         Assert.True(Game.Logged("[ads] interstitial asked: categorypage"));
         Engine.Run(0.3f);
         Assert.Equal("ChooseLevel", Engine.sceneName);
-        Assert.InRange(button.localScale.x, 1.05f, 1.35f);
+        Assert.InRange(button.localScale.x, 1.05f, 1.39f);
         Engine.Run(0.3f);
         Assert.Equal(1.4f, button.localScale.x, 3);
         Assert.Equal("main", Engine.sceneName);

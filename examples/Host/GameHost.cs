@@ -29,7 +29,8 @@ public static class GameHost
     }
 
     /// <summary>
-    /// Runs one command; false for quit.
+    /// Runs one command; false for quit. A touch is followed by one more frame, so that what it
+    /// opened has started, as the screen would show it.
     /// </summary>
     public static bool Run(string line)
     {
@@ -49,6 +50,7 @@ public static class GameHost
                         Debug.Log("[host] nothing to " + words[0] + " at " + words[1]);
                     }
                 });
+                Engine.Step();
                 break;
             case "tap":
                 Drag(words[1], words[1]);
@@ -93,6 +95,7 @@ public static class GameHost
             Engine.Step();
         }
         Engine.SetPointer(point, false);
+        Engine.Step();
         Engine.Step();
     }
 
