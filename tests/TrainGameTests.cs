@@ -19,6 +19,8 @@ public class TrainGameTests
         Assert.Equal("pizza", word);
         Transform wagons = Game.Find(T + "/train/letters").transform;
         Assert.Equal(new[] { "0letterp", "1letteri", "2letterz", "3letterz", "4lettera" }, wagons.Cast<Transform>().Select(t => t.name));
+        // The wagons bob between 95% and 100% height.
+        Assert.InRange(wagons.Cast<Transform>().First().localScale.y, 0.95f, 0.999f);
         Assert.Equal(-word.Length * 70 - 30, Game.Find(T + "/train").GetComponent<RectTransform>().anchoredPosition.x);
         Transform box = Game.Find(T + "/bg_box").transform;
         List<Vector2> slots = Enumerable.Range(0, 8).Select(i => box.Find("pos" + i).GetComponent<RectTransform>().anchoredPosition).ToList();

@@ -247,7 +247,7 @@ public static class Scenes
     /// </summary>
     static GameObject Car()
     {
-        GameObject car = Node(null, "car", 0, 0, typeof(Image));
+        GameObject car = Node(null, "car", 0, 0, typeof(Image), typeof(carScale));
         Faded(Node(car.transform, "carbg", 0, 0, typeof(Image)));
         Faded(Node(car.transform, "letter", 0, 0, typeof(Image)));
         return car;
