@@ -12,7 +12,7 @@ public class GameSettingCon : MonoBehaviour
     /// <summary>
     /// The languages that LanguageManager.setLangeuage knows; each has a button "btn_" + name.
     /// </summary>
-    private string[] languages = { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian", "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" };
+    public static readonly string[] languages = { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian", "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" };
 
     /// <summary>
     /// The panel stays hidden until the start screen's parent button opens it.

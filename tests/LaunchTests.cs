@@ -10,7 +10,7 @@ using Xunit;
 /// </summary>
 public class LaunchTests
 {
-    static readonly string[] languages = { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian", "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" };
+    internal static readonly string[] languages = { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian", "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" };
 
     [Fact]
     public void LaunchShowsTheStartScreenInTheDeviceLanguage()

@@ -94,7 +94,7 @@ public class SettingsTests
         Assert.Null(Game.Find("Canvas/RelaxPage"));
         Game.Do("toggle " + Setting + "/toggle_eye");
         Assert.True(GameManager.instance.GetisOpneKeepEyeMode());
-        foreach (string language in new[] { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian", "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" })
+        foreach (string language in LaunchTests.languages)
         {
             Game.Do("click " + Setting + "/languages/btn_" + language);
             Assert.Equal(language, LanguageManager.instance.GetLanguageName());

@@ -170,23 +170,12 @@ public class TrainGameTests
     /// </summary>
     static string StartTrain(int index)
     {
-        Game.Launch(seed: 1);
-        Game.Do("click Canvas/UI_startscene/btn_play", "tap Canvas/UI_choosegame/Alllevel/content/level1/btn_" + index, "wait 1");
+        WordSearchTests.OpenWord("btn_" + index);
         string thing = GameData.instance.getcurrentThing();
         string word = thing.Substring(0, thing.Length - 1);
-        int n = word.Length;
-        string grid = "Canvas/main/game_" + n + "(Clone)/";
-        for (int k = 0; k < 2 * n; k++)
-        {
-            // Rows first, then columns.
-            List<int> cells = Enumerable.Range(0, n).Select(j => k < n ? k * n + j : k - n + j * n).ToList();
-            if (cells.Select(c => Game.Find(grid + c + "/letter").GetComponent<Image>().sprite.name).SequenceEqual(word.Select(c => c.ToString())))
-            {
-                Game.Do("drag " + string.Join(" ", cells.Select(c => grid + c)), "wait 8");
-                return word;
-            }
-        }
-        throw new System.InvalidOperationException("word not in the grid");
+        string grid = "Canvas/main/game_" + word.Length + "(Clone)/";
+        Game.Do("drag " + string.Join(" ", WordSearchTests.WordCells(word).Select(c => grid + c)), "wait 8");
+        return word;
     }
 
     /// <summary>

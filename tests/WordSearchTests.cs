@@ -160,7 +160,7 @@ public class WordSearchTests
         Game.NoExceptions();
     }
 
-    static void OpenWord(string button, string culture = "en-US", int seed = 1)
+    internal static void OpenWord(string button, string culture = "en-US", int seed = 1)
     {
         Game.Launch(culture, seed);
         Game.Do("click Canvas/UI_startscene/btn_play", "tap Canvas/UI_choosegame/Alllevel/content/level1/" + button, "wait 1");
@@ -180,7 +180,7 @@ public class WordSearchTests
     /// <summary>
     /// The cells of the row or column that spells the word from left to right or top to bottom.
     /// </summary>
-    static int[] WordCells(string word)
+    internal static int[] WordCells(string word)
     {
         int n = word.Length;
         for (int line = 0; line < n; line++)

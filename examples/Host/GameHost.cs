@@ -105,6 +105,7 @@ public static class GameHost
     public static string Show(string path)
     {
         StringBuilder text = new StringBuilder();
+        GameObject found = path == null ? null : GameObject.Find(path);
         if (path == null)
         {
             foreach (GameObject root in Engine.Roots())
@@ -112,9 +113,9 @@ public static class GameHost
                 Show(root.transform, 0, text);
             }
         }
-        else if (GameObject.Find(path) != null)
+        else if (found != null)
         {
-            Show(GameObject.Find(path).transform, 0, text);
+            Show(found.transform, 0, text);
         }
         else
         {

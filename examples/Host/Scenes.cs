@@ -11,8 +11,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    static readonly string[] languages = { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian", "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" };
-
     public static void Register()
     {
         Engine.RegisterScene("loading", Loading);
@@ -29,7 +27,7 @@ public static class Scenes
         Engine.RegisterPrefab("GamePrefab/2_traingame/letter", Letter);
         Engine.RegisterPrefab("UIPrefab/ParentalGate", ParentalGatePage);
         Engine.RegisterPrefab("UIPrefab/RelaxPage", RelaxPage);
-        Engine.RegisterPrefab("Prefabs/GameSetting/GameSetting", () => GameSetting(null));
+        Engine.RegisterPrefab("Prefabs/GameSetting/GameSetting", GameSetting);
         Engine.RegisterPrefab("Prefabs/Releax/Releax", () => SharedPage("Releax"));
         Engine.RegisterPrefab("Lorrofen/UI_shopall", () => SharedPage("UI_shopall", "btn_buy", "btn_restore"));
         Engine.RegisterPrefab("Lorrofen/UI_EvalutePage", () => SharedPage("UI_EvalutePage", "btn_rate"));
@@ -115,18 +113,19 @@ public static class Scenes
         evalute.onClick.AddListener(() => ui.EvaluteBtnClick(evalute));
         AddText(evalute.transform, "txt_evalute");
         Node(page.transform, "sign", 0, 200, typeof(Image));
-        GameSetting(null);
+        GameSetting();
     }
 
     /// <summary>
     /// The parents' panel: the settings behind the parental gate.
     /// </summary>
-    static GameObject GameSetting(Transform parent)
+    static GameObject GameSetting()
     {
-        GameObject panel = Node(parent, "GameSetting", 0, 0, typeof(GameSettingCon));
+        GameObject panel = Node(null, "GameSetting", 0, 0, typeof(GameSettingCon));
         Transform setting = Hidden(Node(panel.transform, "setting", 0, 0)).transform;
         Node(setting, "toggle_eye", 0, 300, typeof(Toggle));
         Transform buttons = Node(setting, "languages", 0, 0).transform;
+        string[] languages = GameSettingCon.languages;
         for (int i = 0; i < languages.Length; i++)
         {
             AddText(AddButton(buttons, "btn_" + languages[i], -550 + i % 6 * 220, 100 - i / 6 * 120).transform, "txt", languages[i]);

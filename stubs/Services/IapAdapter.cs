@@ -1,8 +1,7 @@
 // Stand-in for the phone's billing plugin (not its code): it reaches no store and takes no
 // payment. It answers unpaid: a purchase comes back failed and a restore finds nothing, reported
 // in the next frame by SendMessage to the object named in setGameObjectName, as the phone plugin
-// reports. Only a
-// test's own call to AnswerPaidForTest makes it answer paid.
+// reports. Only a test's own call to AnswerPaidForTest makes it answer paid.
 using System.Collections.Generic;
 using UnityEngine;
 
