@@ -99,14 +99,18 @@ public class GameManager : MonoBehaviour
         relaxtimer = 0;
     }
     /// <summary>
-    /// Turning the mode either way clears both timers, so a break in progress is cut short on the
-    /// next check.
+    /// Turning the mode either way clears both timers and closes the rest page, so a break in
+    /// progress ends at once.
     /// </summary>
     public void OpenKeepEyeModel(bool isopen)
     {
         isKeepEyeMode = isopen;
         gametimer = 0;
         relaxtimer = 0;
+        if (relaxG)
+        {
+            Destroy(relaxG);
+        }
     }
     public bool GetisOpneKeepEyeMode()
     {

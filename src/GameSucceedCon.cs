@@ -363,11 +363,11 @@ public class GameSucceedCon : MonoBehaviour
     }
     void RotateT(Transform trans)
     {
-        // Two 0.15 s linear tweens give one full spin; rotating straight to 360 would be the same
-        // quaternion as 0 and would not move, so the turn is split at -179.
+        // Two 0.15 s linear tweens give one full spin: to -179, then on by another -181. A rotation
+        // tween back to 0 or 360, the same quaternion, would take the shorter way back.
         trans.GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0, 0, -179), 0.15f).SetEase(Ease.Linear).OnComplete(() =>
          {
-             trans.GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0, 0, 360), 0.15f).SetEase(Ease.Linear);
+             trans.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -181), 0.15f, RotateMode.LocalAxisAdd).SetEase(Ease.Linear);
          });
     }
     void ScaleT(Transform trans)

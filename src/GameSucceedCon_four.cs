@@ -127,7 +127,7 @@ public class GameSucceedCon_four : MonoBehaviour
 
 								slidePath.Add(int.Parse(hit.collider.gameObject.name));
 							}
-							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]+3).ToString())
+							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]+4).ToString())
 							{
 								currnetD = SlideDirection.down;
 
@@ -137,7 +137,7 @@ public class GameSucceedCon_four : MonoBehaviour
 
 								slidePath.Add(int.Parse(hit.collider.gameObject.name));
 							}
-							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]-3).ToString())
+							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]-4).ToString())
 							{
 								currnetD = SlideDirection.up;
 
@@ -195,7 +195,7 @@ public class GameSucceedCon_four : MonoBehaviour
 									slidePath.Remove(slidePath[slidePath.Count-1]);
 								}
 							}
-							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]+3).ToString())
+							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]+4).ToString())
 							{
 								if(currnetD == SlideDirection.down)
 								{
@@ -214,7 +214,7 @@ public class GameSucceedCon_four : MonoBehaviour
 									slidePath.Remove(slidePath[slidePath.Count-1]);
 								}
 							}
-							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]-3).ToString())
+							else if(hit.collider.gameObject.name == (slidePath[slidePath.Count-1]-4).ToString())
 							{
 								if(currnetD == SlideDirection.up)
 								{
@@ -386,11 +386,11 @@ public class GameSucceedCon_four : MonoBehaviour
 	/// </summary>
 	private IEnumerator PlayLetterAnimation()
 	{
-		// Turning to 179 and then to 360 makes a full turn in one direction; going straight to 360
-		// would rotate the same as 0 and not move.
+		// Turning to 179 and then on by another 181 makes a full turn in one direction; a rotation
+		// tween to 360, the same rotation as 0, would take the shorter way back.
 		transform.Find(slidePath[0].ToString()).GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0,0,179),0.2f).SetEase(Ease.Linear).OnComplete(delegate {
 
-			transform.Find(slidePath[0].ToString()).GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0,0,360),0.2f).SetEase(Ease.Linear); 
+			transform.Find(slidePath[0].ToString()).GetComponent<RectTransform>().DORotate(new Vector3(0,0,181),0.2f,RotateMode.LocalAxisAdd).SetEase(Ease.Linear); 
 
 		});
 
@@ -399,7 +399,7 @@ public class GameSucceedCon_four : MonoBehaviour
 		transform.Find(slidePath[1].ToString()).GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0,0,179),0.2f).SetEase(Ease.Linear)
 			.OnComplete(delegate {
 				
-			transform.Find(slidePath[1].ToString()).GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0,0,360),0.2f).SetEase(Ease.Linear); 
+			transform.Find(slidePath[1].ToString()).GetComponent<RectTransform>().DORotate(new Vector3(0,0,181),0.2f,RotateMode.LocalAxisAdd).SetEase(Ease.Linear); 
 		});
 
 		yield return new WaitForSeconds(0.1f);
@@ -407,7 +407,7 @@ public class GameSucceedCon_four : MonoBehaviour
 		transform.Find(slidePath[2].ToString()).GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0,0,179),0.2f).SetEase(Ease.Linear)
 			.OnComplete(delegate {
 
-			transform.Find(slidePath[2].ToString()).GetComponent<RectTransform>().DORotateQuaternion(Quaternion.Euler(0,0,360),0.2f).SetEase(Ease.Linear).OnComplete(delegate {
+			transform.Find(slidePath[2].ToString()).GetComponent<RectTransform>().DORotate(new Vector3(0,0,181),0.2f,RotateMode.LocalAxisAdd).SetEase(Ease.Linear).OnComplete(delegate {
 
 				transform.Find(slidePath[0].ToString()).GetComponent<RectTransform>().DOScale(new Vector3(1f,1f,1f),0.5f);
 

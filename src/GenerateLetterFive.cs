@@ -54,6 +54,8 @@ public class GenerateLetterFive : MonoBehaviour {
 		{
 			if(transform.Find("tip").gameObject.activeSelf)
 			{
+				// The tip's endless sweep is stopped with it.
+				transform.Find("tip").DOKill();
 				transform.Find("tip").gameObject.SetActive(false);
 			}
 		}

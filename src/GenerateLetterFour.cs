@@ -44,6 +44,8 @@ public class GenerateLetterFour : MonoBehaviour {
 		{
 			if(transform.Find("tip").gameObject.activeSelf)
 			{
+				// The tip's endless sweep is stopped with it.
+				transform.Find("tip").DOKill();
 				transform.Find("tip").gameObject.SetActive(false);
 			}
 		}

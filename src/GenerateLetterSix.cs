@@ -50,6 +50,8 @@ public class GenerateLetterSix : MonoBehaviour
         // Any click hides the tip for good.
         if (Input.GetMouseButtonDown(0) && transform.Find("tip").gameObject.activeSelf)
         {
+            // The tip's endless sweep is stopped with it.
+            transform.Find("tip").DOKill();
             transform.Find("tip").gameObject.SetActive(false);
         }
     }

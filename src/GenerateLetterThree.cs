@@ -58,6 +58,8 @@ public class GenerateLetterThree : MonoBehaviour {
         // The first click anywhere hides the tip.
         if (Input.GetMouseButtonDown(0) && transform.Find("tip").gameObject.activeSelf)
         {
+            // The tip's endless sweep is stopped with it.
+            transform.Find("tip").DOKill();
             transform.Find("tip").gameObject.SetActive(false);
         }
     }

@@ -96,7 +96,10 @@ public class LevelUp2 : MonoBehaviour
                             AudioManager.instance.PlayButtonSound();
                             hit.collider.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                             hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(TexPath + "balloon5-2");
-                            hit.collider.gameObject.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
+                            hit.collider.gameObject.GetComponent<SpriteRenderer>().DOFade(0, 0.5f).OnComplete(() =>
+                            {
+                                Destroy(hit.collider.gameObject);
+                            });
                         }
                         else if (hit.collider.gameObject.name == "6")
                         {

@@ -27,7 +27,13 @@ public class LockCon : MonoBehaviour
         AudioManager.instance.PlayButtonSound();
 
         AnalyAdapter.getInstance().rateus();
+        // Taken off first, so repeated taps leave one subscription.
+        PluginManager.Instance.OnRateusSuccedEvent -= RateUsSucceed;
         PluginManager.Instance.OnRateusSuccedEvent += RateUsSucceed;
+    }
+    private void OnDestroy()
+    {
+        PluginManager.Instance.OnRateusSuccedEvent -= RateUsSucceed;
     }
     void RateUsSucceed()
     {

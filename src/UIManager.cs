@@ -55,9 +55,15 @@ public class UIManager : MonoBehaviour
 
     private void Awake()
     {
-        // A scene-placed instance survives scene loads and becomes the shared instance.
+        // A scene-placed instance survives scene loads and becomes the shared instance; the copy
+        // that loading its scene again brings gives way to the one kept.
         if (isAwakeInit == true)
         {
+            if (_instance != null && _instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
             DontDestroyOnLoad(gameObject);
             _instance = this;
         }
@@ -80,6 +86,8 @@ public class UIManager : MonoBehaviour
 
     public void UnlockScreen()
     {
+        // A lock still waiting out its 0.01 s would otherwise land after this unlock.
+        StopAllCoroutines();
         StartCoroutine(UnlockScreenCoroutine(0));
     }
 

@@ -94,6 +94,11 @@ public class SettingsTests
         Assert.Null(Game.Find("Canvas/RelaxPage"));
         Game.Do("toggle " + Setting + "/toggle_eye");
         Assert.True(GameManager.instance.GetisOpneKeepEyeMode());
+        // Turning the mode off during a break ends it, page and all.
+        Game.Do("wait 2");
+        Assert.NotNull(Game.Find("Canvas/RelaxPage"));
+        Game.Do("toggle " + Setting + "/toggle_eye");
+        Assert.Null(Game.Find("Canvas/RelaxPage"));
         foreach (string language in LaunchTests.languages)
         {
             Game.Do("click " + Setting + "/languages/btn_" + language);

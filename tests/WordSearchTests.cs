@@ -134,6 +134,27 @@ public class WordSearchTests
         Game.NoExceptions();
     }
 
+    /// <summary>
+    /// The 4x4 grid's own swipe controller steps down a column, four cells on, and not to a diagonal.
+    /// </summary>
+    [Fact]
+    public void FourByFourSwipeStepsAlongAColumn()
+    {
+        OpenWord("btn_3");
+        GameObject grid = Game.Find("Canvas/main/game_4(Clone)");
+        grid.GetComponent<GameSucceedCon>().enabled = false;
+        grid.AddComponent<GameSucceedCon_four>().GetWord("milk");
+        foreach (int i in new[] { 1, 5, 9, 12 })
+        {
+            Engine.SetPointer(Game.Find(Cell(4, i)).transform.position, true);
+            Engine.Step();
+        }
+        Assert.Equal(1.2f, Game.Find(Cell(4, 9)).transform.localScale.x);
+        Assert.Equal(1f, Game.Find(Cell(4, 12)).transform.localScale.x);
+        Release();
+        Game.NoExceptions();
+    }
+
     [Fact]
     public void GameEndingMovesToTheNextWordOrBackToChooseLevel()
     {

@@ -23,6 +23,11 @@ namespace DG.Tweening
         InOutQuad,
     }
 
+    public enum RotateMode
+    {
+        LocalAxisAdd,
+    }
+
     public enum LoopType
     {
         Restart,
@@ -315,6 +320,19 @@ namespace DG.Tweening
                     float length = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
                     target.rotation = t >= 1 ? b : new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
                 };
+            });
+        }
+
+        /// <summary>
+        /// Adds the angles to the rotation the tween starts from, so it turns the whole way, past
+        /// 180 degrees too.
+        /// </summary>
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
+        {
+            return To(target, duration, () =>
+            {
+                Quaternion start = target.rotation;
+                return t => target.rotation = start * Quaternion.Euler(endValue.x * t, endValue.y * t, endValue.z * t);
             });
         }
 
