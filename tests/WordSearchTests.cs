@@ -84,9 +84,9 @@ public class WordSearchTests
         Assert.NotNull(Game.Find("Canvas/main/trainGame(Clone)"));
         OpenWord("btn_6");
         int[] word = WordCells("pizza");
-        Hold(word[0], word[1], word[2], word[1]);
+        Hold(5, word[0], word[1], word[2], word[1]);
         Assert.Equal(1f, Game.Find(Cell(5, word[2])).transform.localScale.x);
-        Hold(word[2], word[3], word[4]);
+        Hold(5, word[2], word[3], word[4]);
         Release();
         Assert.Equal(1, Game.Asked("Audio/Sound/success2"));
         Game.NoExceptions();
@@ -123,11 +123,11 @@ public class WordSearchTests
     public void NoStepFromARowsEndToTheNextRowsStart()
     {
         OpenWord("btn_6");
-        Hold(3, 4, 5);
+        Hold(5, 3, 4, 5);
         Assert.Equal(1.2f, Game.Find(Cell(5, 4)).transform.localScale.x);
         Assert.Equal(1f, Game.Find(Cell(5, 5)).transform.localScale.x);
         Release();
-        Hold(5, 4);
+        Hold(5, 5, 4);
         Assert.Equal(1f, Game.Find(Cell(5, 4)).transform.localScale.x);
         Release();
         Assert.Equal(2, Game.Asked("Audio/Sound/wrong"));
@@ -144,11 +144,7 @@ public class WordSearchTests
         GameObject grid = Game.Find("Canvas/main/game_4(Clone)");
         grid.GetComponent<GameSucceedCon>().enabled = false;
         grid.AddComponent<GameSucceedCon_four>().GetWord("milk");
-        foreach (int i in new[] { 1, 5, 9, 12 })
-        {
-            Engine.SetPointer(Game.Find(Cell(4, i)).transform.position, true);
-            Engine.Step();
-        }
+        Hold(4, 1, 5, 9, 12);
         Assert.Equal(1.2f, Game.Find(Cell(4, 9)).transform.localScale.x);
         Assert.Equal(1f, Game.Find(Cell(4, 12)).transform.localScale.x);
         Release();
@@ -225,13 +221,13 @@ public class WordSearchTests
     }
 
     /// <summary>
-    /// Presses over each cell of the 5x5 grid in turn, one frame each, without letting go.
+    /// Presses over each cell of the n by n grid in turn, one frame each, without letting go.
     /// </summary>
-    static void Hold(params int[] cells)
+    static void Hold(int n, params int[] cells)
     {
         foreach (int i in cells)
         {
-            Engine.SetPointer(Game.Find(Cell(5, i)).transform.position, true);
+            Engine.SetPointer(Game.Find(Cell(n, i)).transform.position, true);
             Engine.Step();
         }
     }
